@@ -18,11 +18,9 @@ public class OnscreenBlood : MonoBehaviour
 
 	public bool isSetActiveFalse;
 
-	/// <summary>
-	/// Unlike MissionObjective, nothing starts the DoItAgain cycle here.
-	/// </summary>
 	public void Start()
 	{
+		if (isShowMeAgainNagain) DoItAgain();
 	}
 
 	public void fadeIn()
