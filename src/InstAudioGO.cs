@@ -9,8 +9,7 @@ public class InstAudioGO : MonoBehaviour
 	void Awake ()
 	{
 		if (PlayerPrefs.GetString ("SoundOn") == "True") {
-            // Neither sound is played if the key is unset, since only "True" and "False" match.
-            if(PlayerPrefs.GetString("isSilencedBarrel")=="False")
+            if(PlayerPrefs.GetString("isSilencedBarrel")!="True")
 			Instantiate (soundGOUnsilenced, transform.position, transform.rotation);
             else if(PlayerPrefs.GetString("isSilencedBarrel")=="True")
             Instantiate (soundGOSilenced, transform.position, transform.rotation);
