@@ -24,8 +24,7 @@ namespace UnityEngine
 		{
 			if (!hasPath || stopped || !enabled || !gameObject.activeInHierarchy) return;
 			var way = goal - transform.position;
-			float left = way.magnitude - stoppingDistance;
-			if (left > 0) transform.position += way * (Math.Min(speed * deltaTime, left) / way.magnitude);
+			if (way.magnitude > stoppingDistance) transform.position += way * (Math.Min(speed * deltaTime, way.magnitude) / way.magnitude);
 		}
 	}
 
