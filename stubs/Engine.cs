@@ -27,14 +27,14 @@ namespace UnityEngine
 		static int frame;
 		internal static KeyCode down, up;
 
-		/// <summary>Seconds of play in one frame, before Time.timeScale.</summary>
-		public static float step = 1f / 30;
+		/// <summary>Seconds of play in one frame, before Time.timeScale: 30 frames a second.</summary>
+		const float step = 1f / 30;
 		/// <summary>The objects of the current scene; a new list after each scene load.</summary>
 		public static List<GameObject> objects { get; private set; } = new List<GameObject>();
 		/// <summary>What the GUI drew in the last frame.</summary>
 		public static List<Drawn> drawn { get; private set; } = new List<Drawn>();
 		public static bool quit;
-		public static int level { get; private set; }
+		internal static int level { get; private set; }
 		public static string scene { get { return scenes[level].name; } }
 
 		public static void AddScene(int index, string name, Action build) { scenes[index] = new Scene { name = name, build = build }; }

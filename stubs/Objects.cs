@@ -121,7 +121,7 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get; }
-		public bool activeSelf { get; private set; } = true;
+		internal bool activeSelf { get; private set; } = true;
 		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public static GameObject Find(string name) { return Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy); }
