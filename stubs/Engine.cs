@@ -15,7 +15,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		class Scene { public string name; public Action build; }
-		class Timer { public MonoBehaviour owner; public string method; public IEnumerator routine; public double due; public float repeat; public int frame; }
+		class Timer { public MonoBehaviour owner; public string method; public IEnumerator routine; public double due; public float repeat = -1; public int frame; }
 
 		static readonly Dictionary<int, Scene> scenes = new Dictionary<int, Scene>();
 		static List<Timer> timers = new List<Timer>();
@@ -92,7 +92,7 @@ namespace UnityEngine
 			foreach (var timer in timers.Where(t => t.due <= time && t.frame < frame).ToList())
 			{
 				if (!timer.owner) { timers.Remove(timer); continue; }
-				if (timer.repeat >= 0 && timer.routine == null) timer.due += timer.repeat; else timers.Remove(timer);
+				if (timer.repeat >= 0) timer.due += timer.repeat; else timers.Remove(timer);
 				if (timer.routine != null) Resume(timer.owner, timer.routine); else timer.owner.Call(timer.method);
 			}
 			drawn = new List<Drawn>();
