@@ -56,6 +56,10 @@ public class GPSScript : MonoBehaviour
                     if(!GUIController.isPause && !GUIController.isMissionFailed && !GUIController.isMissionComplete && !GUIController.isShop)
                     downpointer.SetActive(true);
                 }
+                else {
+                    uppointer.SetActive(false);
+                    downpointer.SetActive(false);
+                }
 
 				rightPointer.SetActive(false);
 				leftPointer.SetActive(false);

@@ -58,7 +58,11 @@ public class ScreenTests : GameTest
 		Script<GPSScript>("soldier3rdPerson").enabled = true;
 		Find("GPSTarget").transform.position = new Vector3(x, y, z);
 		Engine.Frame();
-		Assert.Equal(new[] { pointer }, new[] { "UpPointer", "DownPointer", "LeftPointer", "RightPointer" }.Where(On));
+		var pointers = new[] { "UpPointer", "DownPointer", "LeftPointer", "RightPointer" };
+		Assert.Equal(new[] { pointer }, pointers.Where(On));
+		Find("GPSTarget").transform.position = new Vector3(0, 0, 200);
+		Engine.Frame();
+		Assert.DoesNotContain(pointers, On);
 	}
 
 	[Fact]
