@@ -166,8 +166,9 @@ public class EnemyAI : MonoBehaviour
 		}
 		readyFire = true;
 		yield return new WaitForSeconds (0.5f);
-		if (readyFire)
-			animation.Play (attackAnim.name, PlayMode.StopAll);
+		if (!readyFire)
+			yield break;
+		animation.Play (attackAnim.name, PlayMode.StopAll);
 		if (muzzleFlash)
 			muzzleFlash.SetActive (true);
 		if (gunFire && allowGunFire) {

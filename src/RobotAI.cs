@@ -250,9 +250,9 @@ public class RobotAI : MonoBehaviour {
 		
 		yield return new WaitForSeconds(0.5f);
 		
-		// BeReadyToAttack clears readyFire, so losing sight within 0.5 s cancels the attack
-		// animation.
-		if(readyFire) this.animation.Play(attackAnim.name, PlayMode.StopSameLayer);
+		// BeReadyToAttack clears readyFire, so losing sight within 0.5 s cancels the attack.
+		if(!readyFire) yield break;
+		this.animation.Play(attackAnim.name, PlayMode.StopSameLayer);
 		
 		if(muzzleFlash) 
  	muzzleFlash.SetActive(true); 
