@@ -17,7 +17,8 @@ public class FadeInOut : MonoBehaviour
 	{
 		// A lower depth draws on top of other GUI with a higher depth.
 		GUI.depth = drawDepth;
-		alpha += fadeDir * fadeSpeed * Time.deltaTime;
+		if (Event.current.type == EventType.Repaint)
+			alpha += fadeDir * fadeSpeed * Time.deltaTime;
 		alpha = Mathf.Clamp01 (alpha);
 		// The overlay never gets darker than 0.8. At fadeSpeed 0.3, going from 0 to the cap takes
 		// about 2.7 seconds.

@@ -80,9 +80,9 @@ public class MissionObjective : MonoBehaviour
 	{
 		GUI.depth = drawDepth;
 		// Alpha moves fadeSpeed per second and is capped at 0.8. At 0.3, going from 0 to the cap
-		// takes about 2.7 s. OnGUI runs once per GUI event, so this can step more than once per
-		// frame.
-		alpha += fadeDir * fadeSpeed * Time.deltaTime;
+		// takes about 2.7 s. OnGUI runs once per GUI event, so it steps on the repaint alone, once
+		// per frame.
+		if (Event.current.type == EventType.Repaint) alpha += fadeDir * fadeSpeed * Time.deltaTime;
 		alpha = Mathf.Clamp01(alpha);
 
 		if (alpha > 0.8f) alpha = 0.8f;

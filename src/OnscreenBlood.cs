@@ -82,7 +82,7 @@ public class OnscreenBlood : MonoBehaviour
 	public void OnGUI()
 	{
 		GUI.depth = drawDepth;
-		alpha += fadeDir * fadeSpeed * Time.deltaTime;
+		if (Event.current.type == EventType.Repaint) alpha += fadeDir * fadeSpeed * Time.deltaTime;
 		alpha = Mathf.Clamp01(alpha);
 
 		if (alpha > 0.8f) alpha = 0.8f;

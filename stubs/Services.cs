@@ -92,6 +92,15 @@ namespace UnityEngine
 		public static void Label(Rect position, string text, GUIStyle style) { Engine.drawn.Add(new Drawn(text, position, color.a)); }
 	}
 
+	public enum EventType { Repaint }
+
+	/// <summary>The GUI event being handled: the stand-in calls OnGUI once a frame, to repaint.</summary>
+	public class Event
+	{
+		public static readonly Event current = new Event();
+		public EventType type { get { return EventType.Repaint; } }
+	}
+
 	public static class Resources
 	{
 		/// <summary>A texture named after the path when Resources/path.png ships beside the game, else null.</summary>
