@@ -4,7 +4,6 @@ using System;
 [Serializable]
 public class DestroyMeDuration : MonoBehaviour
 {
-	//----------- #1.visiblityDuration -----------
 	public float destroyInterval;
 	public int plusThisScore;
 	public int end;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-//------------------- #1.EnemyAI ---------------------
 [Serializable]
 public class EnemyAI : MonoBehaviour
 {
