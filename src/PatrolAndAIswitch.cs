@@ -10,7 +10,7 @@ public class PatrolAndAIswitch : MonoBehaviour
 
 	public void Start()
 	{
-		myAgent = (gameObject.GetComponent(typeof(NavMeshAgent)) as NavMeshAgent);
+		myAgent = gameObject.GetComponent(typeof(NavMeshAgent)) as NavMeshAgent;
 		player = GameObject.Find("soldier3rdPerson");
 	}
 
@@ -43,6 +43,6 @@ public class PatrolAndAIswitch : MonoBehaviour
 			}
 		}
 
-		if ((health.s <= 0)) if (myFlash) myFlash.SetActive(false);
+		if (health.s <= 0) if (myFlash) myFlash.SetActive(false);
 	}
 }

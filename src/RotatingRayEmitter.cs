@@ -35,7 +35,7 @@ public class RotatingRayEmitter : MonoBehaviour {
 				// A hit only enables EnemyAI on the root. Nothing in this script disables it
 				// again.
 				if(hit.collider.tag == "soldier" || hit.collider.tag == "PlayerSoldier")
-				(((EnemyAI) transform.gameObject.transform.root.gameObject.GetComponent(typeof(EnemyAI))) as EnemyAI).enabled = true;
+				((EnemyAI) transform.root.gameObject.GetComponent(typeof(EnemyAI))).enabled = true;
 				}
 		
 }
