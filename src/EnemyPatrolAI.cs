@@ -56,13 +56,13 @@ public class EnemyPatrolAI : MonoBehaviour
 			// or 4 seconds.
 			Invoke ("SelectFirstDest", Random.Range (patrolPointLeastDelay, patrolPointMostDelay));
 			//play various staticc animations
-			var tmpAnimVal = Random.Range (0, StaticAnimations.Length);
+			var animIndex = Random.Range (0, StaticAnimations.Length);
 			navAgent.Stop (true);
 			animation.Stop (runAnim.name);
 			// Each idle clip's layer is set to its index in StaticAnimations.
-			animation [StaticAnimations [tmpAnimVal].name].layer = tmpAnimVal;
-			animation [StaticAnimations [tmpAnimVal].name].wrapMode = WrapMode.Loop;
-			animation.Play (StaticAnimations [tmpAnimVal].name, PlayMode.StopAll);
+			animation [StaticAnimations [animIndex].name].layer = animIndex;
+			animation [StaticAnimations [animIndex].name].wrapMode = WrapMode.Loop;
+			animation.Play (StaticAnimations [animIndex].name, PlayMode.StopAll);
 		} else if (Vector3.Distance (transform.position, currentDest.position) > patrolPointDist) {
 			navAgent.Resume ();
 			navAgent.speed = patrolspeed;

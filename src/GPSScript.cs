@@ -35,10 +35,10 @@ public class GPSScript : MonoBehaviour
 
 			// Dot of two unit vectors, so this is the cosine of the angle between facing and
 			// target, in -1..1; 0.45 means within roughly 63 degrees of straight ahead.
-			float angle = Vector3.Dot(forward, direction);
+			float cosAngle = Vector3.Dot(forward, direction);
 
 
-			if (angle >= 0.45f && angle <= 1.05f) {
+			if (cosAngle >= 0.45f && cosAngle <= 1.05f) {
                 // Viewport y above 1 means the target is above the top edge of the camera view, so
                 // the up pointer is shown.
                 if(Camera.main.WorldToViewportPoint(TargetObject.position).y > 1){

@@ -103,9 +103,9 @@ public class MissionGUI : MonoBehaviour
 	/// <summary>
 	/// The number is a build index, not a scene name; missions 1 to 5 load build scenes 1 to 5.
 	/// </summary>
-	public AsyncOperation LoadALevel (int levelName)
+	public AsyncOperation LoadALevel (int levelIndex)
 	{
-		async = Application.LoadLevelAsync (levelName);
+		async = Application.LoadLevelAsync (levelIndex);
 		return async;
 	}
 
@@ -116,9 +116,9 @@ public class MissionGUI : MonoBehaviour
 		// The progress bar is drawn only after a load has begun; the fill width follows
 		// async.progress, from 0 to the full 0.25 screen width.
 		if (async!= null) {
-			int counter = (int)(async.progress*100);
+			int percent = (int)(async.progress*100);
 
-            GUI.Label(new Rect(Screen.width*0.73f, Screen.height*0.8f, Screen.width*0.5f, Screen.width*0.1f), counter+" %", mySkin.customStyles[2]);
+            GUI.Label(new Rect(Screen.width*0.73f, Screen.height*0.8f, Screen.width*0.5f, Screen.width*0.1f), percent+" %", mySkin.customStyles[2]);
 			GUI.DrawTexture (new Rect (Screen.width * 0.2f, Screen.height * 0.81f, Screen.width*0.025f * 9.35f, Screen.width*0.025f), loadingText);
             
             GUI.DrawTexture(new Rect(Screen.width*0.43f, Screen.height*0.8f, Screen.width*0.3f, Screen.width*0.05f), emptyProgressBar);
